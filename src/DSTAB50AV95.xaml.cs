@@ -105,6 +105,14 @@ namespace WPFExcelReport
         {
             try
             {
+                DataTable tbInput = new DataTable();
+                tbInput.Columns.Add("ABPAUFKRS", typeof(string));
+                tbInput.Columns.Add("ABPAUFLFD", typeof(string));
+                DataSet ds = m_Data.BuildData(tbInput.Rows.Add(KRS, LFD));
+                SetData.Clear();
+                SetData.Merge(ds);
+                vwDSTPLAN.Source = SetData.Tables["DSTPLAN_AB50"];
+                txtTotal.Text = SetData.Tables["DSTPLAN_AB50"].Rows.Count.ToString();
             }
             catch (Exception ex)
             {

@@ -43,7 +43,7 @@ namespace WPFExcelReport
             {
                 if (vwDSTPLAN.View == null)
                     return null;
-                if ((System.Data.DataRowView)vwDSTPLAN.View.CurrentItem == null)
+                if (vwDSTPLAN.View.CurrentItem == null)
                     return null;
                 return ((System.Data.DataRowView)vwDSTPLAN.View.CurrentItem).Row;
             }
@@ -60,7 +60,7 @@ namespace WPFExcelReport
         {
             get
             {
-                return m_Data.Right("  " + txtABPAUFKRS.Text.ToString().Trim(), 2);
+                return m_Data.Right("  " + txtABPAUFKRS.Text.Trim(), 2);
             }
         }
         /// <summary>
@@ -70,7 +70,7 @@ namespace WPFExcelReport
         {
             get
             {
-                return m_Data.Right("000000" + txtABPAUFLFD.Text.ToString().Trim(), 6);
+                return m_Data.Right("000000" + txtABPAUFLFD.Text.Trim(), 6);
             }
         }
 
@@ -124,11 +124,6 @@ namespace WPFExcelReport
         {
             using (ReflectionStudio.Core.Helpers.LongOperation lo = new ReflectionStudio.Core.Helpers.LongOperation(this, "刷新中"))
             {
-                DataSet ds;
-                ds = new DataSet();
-                if (ds == null)
-                    return;
-                
                 m_DataX = new DSTAB50AV95Data(dicParamater);
                
                 m_DataX.OracleDB = OracleDB;
@@ -138,10 +133,7 @@ namespace WPFExcelReport
                     m_DataX.exAgent = new ExcelX.ExcelLib.ExcelAgent(dicParamater);
                 }                
                 m_rpt = new DSTAB50AV95Report(dicParamater);
-                DataSet oDataSet = new DataSet();
-                DataRow dw = null;
-                oDataSet = m_Data.BuildData(dw);
-                m_rpt.dsSource = oDataSet;
+                m_rpt.dsSource = m_Data.BuildData(null);
                 m_rpt.exAgent = m_DataX.exAgent;
                 m_rpt.WriteExcelReport("EXCEL");
             }

@@ -14,9 +14,9 @@ namespace WPFExcelReport
         public IntexReptServBLClient proxy;
         private Dictionary<string, object> dicParamater;
         public DataSet dsResult;
-        private string ABPAUFFKRS;   //缸号前缀
-        private string ABPAUFFLFD;   //流水号
-        private string ABPAUFFPOS;    //卷号
+        private string ABPAUFKRS;   //缸号前缀
+        private string ABPAUFLFD;   //流水号
+        private string ABPAUFPOS;    //卷号
         private string WBBTP;        //WBBTP
         private string DocType;     //单据类型
         private string strCompany;  //工厂
@@ -45,17 +45,14 @@ namespace WPFExcelReport
         /// 填充报表数据
         /// </summary>
         /// <param name="columns"></param>
-        /// <param name="setSoruce"></param>
+        /// <param name="setSource"></param>
         /// <param name="xStart"></param>
         /// <param name="yStart"></param>
-        public void FillInExcelData(ArrayList columns, DataSet setSoruce,int xStart =4,int yStart=1)
+        public void FillInExcelData(ArrayList columns, DataSet setSource,int xStart =4,int yStart=1)
         {
             DataTable dt;
             try
             {
-                //设置起始值
-                int x = xStart;
-                int y = yStart;
                 //获得数据
                 dt = new DataTable();
                 dt.Columns.Add("ARTICLE", typeof(string));
@@ -71,7 +68,7 @@ namespace WPFExcelReport
                 dt.Columns.Add("ABPERLKZ", typeof(string));
                 dt.Columns.Add("ABPERLDAT", typeof(string));
                 dt.Columns.Add("NAME", typeof(string));
-                dt.Merge(setSoruce.Tables["DSTPLAN_AB50"], false, MissingSchemaAction.Ignore);
+                dt.Merge(setSource.Tables["DSTPLAN_AB50"], false, MissingSchemaAction.Ignore);
                foreach (DataRow dr in dt.Rows)
                 {
                     dr["YARN"] = GetGB2312Value(dr["YARN"].ToString()).Trim();
@@ -97,7 +94,6 @@ namespace WPFExcelReport
         /// </summary>
         public override void WriteExcelReport(string fileType)
         {
-            bool p = false;
             try
             {
                 strExcelFile = @"DST\DSTStandard.xls";
@@ -115,22 +111,18 @@ namespace WPFExcelReport
         private string CreateFile(string orderno)
         {
             string tempFileName = "";
-            string szfilename = "";
             string SheetName = "AB50AV95DOC";
             string templatePath = System.IO.Path.Combine(ReflectionStudio.Core.PathHelper.ApplicationPath, @"Report\DST\DSTStandard.xls");
             try
             {
                 string szKONAP = "";
-                szfilename = orderno;
                 exAgent.Open(templatePath);
                 exAgent.Company = this.strCompany;
                 exAgent.strExcelFile = strExcelFile;
-                string shortName = orderno;
-                exAgent.CreateNewSheet(shortName, SheetName, orderno.Replace(".xls", ""), szKONAP,"");
+                exAgent.CreateNewSheet(orderno, SheetName, orderno.Replace(".xls", ""), szKONAP,"");
                 tempFileName = exAgent.FileName;
                 //填充数据
                 FillInExcelData(null, dsSource, 5, 1);
-                string yy = exAgent.FileName;
                 exAgent.Save("");
                 exAgent.Close();
             }
@@ -140,21 +132,21 @@ namespace WPFExcelReport
             }
             return tempFileName;
         }
-        private void LocalFile(string ordernumer)
+        private void LocalFile(string orderno)
         {
-            string tempFileName = ordernumer + ".xls";
+            string tempFileName = orderno + ".xls";
             string FileName = @"C:\Windows\Temp\" + tempFileName;
-            string vv = "";
+            string tempFilePath = "";
             try
             {
-                vv = this.CreateFile(tempFileName);
+                tempFilePath = this.CreateFile(tempFileName);
                 FileName = @"C:\IntexReport\Planning\" + tempFileName;
                 if (File.Exists(FileName))
                 {
                     File.Delete(FileName);
                 }
 
-                File.Move(vv, FileName);
+                File.Move(tempFilePath, FileName);
                 Process.Start("EXCEL.EXE", FileName);
             }
             catch (Exception ex)
@@ -163,9 +155,9 @@ namespace WPFExcelReport
             }
             finally
             {
-                if (File.Exists(vv))
+                if (File.Exists(tempFilePath))
                 {
-                    File.Delete(vv);
+                    File.Delete(tempFilePath);
                 }
             }
         }
